@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 
 
 namespace Acciones_PC
@@ -34,7 +35,16 @@ namespace Acciones_PC
                             if (args.Length >= 3)
                             {
                                 // acciones_PC BV <Nombre Dispositivo> <Volumen>
-                                ControlVolumen.BajarVolumen(args[1], Double.Parse(args[2]));
+                                try
+                                {
+                                    // No thousands separators, so a decimal point of another
+                                    // locale is refused instead of misread.
+                                    ControlVolumen.BajarVolumen(args[1], Double.Parse(args[2], NumberStyles.Float));
+                                }
+                                catch (Exception e)
+                                {
+                                    Console.WriteLine("Error: " + e.Message);
+                                }
                             }
                             else
                             {
@@ -45,7 +55,14 @@ namespace Acciones_PC
                             if (args.Length >= 3)
                             {
                                 // acciones_PC SV <Nombre Dispositivo> <Volumen>
-                                ControlVolumen.SubirVolumen(args[1], Double.Parse(args[2]));
+                                try
+                                {
+                                    ControlVolumen.SubirVolumen(args[1], Double.Parse(args[2], NumberStyles.Float));
+                                }
+                                catch (Exception e)
+                                {
+                                    Console.WriteLine("Error: " + e.Message);
+                                }
                             }
                             else
                             {
