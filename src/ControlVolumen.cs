@@ -15,23 +15,23 @@ namespace Acciones_PC
         {
             CoreAudioController controller = new CoreAudioController();
             IEnumerable<CoreAudioDevice> deviceList = controller.GetDevices();
-            CoreAudioDevice defaultDevice = null;
+            CoreAudioDevice dispositivo = null;
             foreach(CoreAudioDevice ca in deviceList)
             {
-                // Matches only the exact name "Speakers"; with no such device, defaultDevice stays
+                // Matches only the exact name "Speakers"; with no such device, dispositivo stays
                 // null and the next line throws.
                 if(ca.Name == "Speakers")
                 {
-                    defaultDevice = ca;
+                    dispositivo = ca;
                     break;
                     
                 }
             }
 
-            defaultDevice.Volume = 0;
-            defaultDevice.Mute(true);
-            Console.WriteLine("Nombre dispositivo: " + defaultDevice.Name);
-            Console.WriteLine("Volumen actual: " + defaultDevice.Volume);
+            dispositivo.Volume = 0;
+            dispositivo.Mute(true);
+            Console.WriteLine("Nombre dispositivo: " + dispositivo.Name);
+            Console.WriteLine("Volumen actual: " + dispositivo.Volume);
 
             Console.ReadLine();
 
@@ -46,18 +46,18 @@ namespace Acciones_PC
         private static CoreAudioDevice ObtenerDispositivo(string nombreSpeaker)
         {
             IEnumerable<CoreAudioDevice> deviceList = audioController.GetDevices();
-            CoreAudioDevice defaultDevice = null;
+            CoreAudioDevice dispositivo = null;
             foreach (CoreAudioDevice ca in deviceList)
             {
                 if (ca.Name == nombreSpeaker)
                 {
-                    defaultDevice = ca;
+                    dispositivo = ca;
                     break;
 
                 }
             }
 
-            return defaultDevice;
+            return dispositivo;
 
         }
 
@@ -69,12 +69,12 @@ namespace Acciones_PC
         {
             try
             {
-                CoreAudioDevice defaultDevice = ObtenerDispositivo(nombreSpeaker);
-                if (defaultDevice != null)
+                CoreAudioDevice dispositivo = ObtenerDispositivo(nombreSpeaker);
+                if (dispositivo != null)
                 {
-                    double actual = defaultDevice.Volume;
+                    double actual = dispositivo.Volume;
                     actual -= volumen;
-                    defaultDevice.Volume = actual >= 0 ? actual : 0;
+                    dispositivo.Volume = actual >= 0 ? actual : 0;
 
                   
 
@@ -94,12 +94,12 @@ namespace Acciones_PC
         {
             try
             {
-                CoreAudioDevice defaultDevice = ObtenerDispositivo(nombreSpeaker);
-                if (defaultDevice != null)
+                CoreAudioDevice dispositivo = ObtenerDispositivo(nombreSpeaker);
+                if (dispositivo != null)
                 {
-                    double actual = defaultDevice.Volume;
+                    double actual = dispositivo.Volume;
                     actual += volumen;
-                    defaultDevice.Volume = actual <= 100 ? actual : 100;
+                    dispositivo.Volume = actual <= 100 ? actual : 100;
                 }
             }
             catch (Exception e)
@@ -117,10 +117,10 @@ namespace Acciones_PC
             double volumenActual = -1;
             try
             {
-                CoreAudioDevice defaultDevice = ObtenerDispositivo(nombreSpeaker);
-                if (defaultDevice != null)
+                CoreAudioDevice dispositivo = ObtenerDispositivo(nombreSpeaker);
+                if (dispositivo != null)
                 {
-                    volumenActual = defaultDevice.Volume;
+                    volumenActual = dispositivo.Volume;
                 }
             }
             catch (Exception e)
@@ -142,10 +142,10 @@ namespace Acciones_PC
             try
             {
 
-                CoreAudioDevice defaultDevice = ObtenerDispositivo(nombreSpeaker);
-                if (defaultDevice != null)
+                CoreAudioDevice dispositivo = ObtenerDispositivo(nombreSpeaker);
+                if (dispositivo != null)
                 {
-                    muteado = defaultDevice.IsMuted;
+                    muteado = dispositivo.IsMuted;
                 }
             }
             catch (Exception e)
@@ -164,10 +164,10 @@ namespace Acciones_PC
         {
             try
             {
-                CoreAudioDevice defaultDevice = ObtenerDispositivo(nombreSpeaker);
-                if (defaultDevice != null)
+                CoreAudioDevice dispositivo = ObtenerDispositivo(nombreSpeaker);
+                if (dispositivo != null)
                 {
-                   defaultDevice.Mute(true);
+                   dispositivo.Mute(true);
                 }
             }
             catch (Exception e)
@@ -182,10 +182,10 @@ namespace Acciones_PC
         {
             try
             {
-                CoreAudioDevice defaultDevice = ObtenerDispositivo(nombreSpeaker);
-                if (defaultDevice != null)
+                CoreAudioDevice dispositivo = ObtenerDispositivo(nombreSpeaker);
+                if (dispositivo != null)
                 {
-                    defaultDevice.Mute(false);
+                    dispositivo.Mute(false);
                 }
             }
             catch (Exception e)
