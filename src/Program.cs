@@ -91,7 +91,7 @@ namespace Acciones_PC
                                 // acciones_PC GM <Nombre Dispositivo> 
                                 bool muteado = ControlVolumen.getMuteado(args[1]);
 
-                                // "Si" also covers the only true case; missing devices print "No".
+                                // "Si" only when muted; a missing device also prints "No".
                                 Console.WriteLine(muteado ? "Si" : "No");
                             }
                             else
